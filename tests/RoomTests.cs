@@ -47,10 +47,11 @@ public class RoomTests
     public void ADropOnAnotherToolsSpotPlaysTheErrorAndUsesNothing()
     {
         Start();
+        TextWriter output = Console.Out;
         StringWriter console = new StringWriter();
         Console.SetOut(console);
         Room.Drag(1, Room.SpotPosition(2, 0).x, Room.SpotPosition(2, 0).y, 0);
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(output);
         Assert.Contains("sound: Error", console.ToString());
         Assert.Equal((0, 8), (GameData.CompletedTasks, RoomScene.ToolActionsLeft[0]));
         AssertInSlot(1);
