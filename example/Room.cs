@@ -32,6 +32,7 @@ public static class Room
         sound.ToolClick = new GameObject("ToolClick").AddComponent<AudioSource>();
         sound.Error = new GameObject("Error").AddComponent<AudioSource>();
         ToolType[] toolTypes = CleaningTool.ReturnRoomTools(GameData.CurrentLevel);
+        int spotsPerTool = GameData.TotalTasks / 3;
         for (int n = 1; n <= 3; n++)
         {
             GameObject panel = new GameObject("Panel" + n, typeof(RectTransform));
@@ -40,13 +41,13 @@ public static class Room
             slot.AddComponent<Mask>();
             slot.AddComponent<Image>();
             GameObject tool = Child(slot, "Tool" + n);
-            Tools[n - 1] = tool.AddComponent<CleaningTool>();
-            Tools[n - 1].ToolNo = n;
-            Tools[n - 1].toolType = toolTypes[n - 1];
+            CleaningTool cleaningTool = Tools[n - 1] = tool.AddComponent<CleaningTool>();
+            cleaningTool.ToolNo = n;
+            cleaningTool.toolType = toolTypes[n - 1];
             Child(tool, "Animation").AddComponent<Animator>();
             ToolInactive[n - 1] = Child(panel, "toolInactive").AddComponent<Image>();
             ToolInactive[n - 1].enabled = false;
-            for (int i = 0; i < GameData.TotalTasks / 3; i++)
+            for (int i = 0; i < spotsPerTool; i++)
             {
                 GameObject spot = new GameObject("Spot" + n + "." + i) { layer = LayerMask.NameToLayer("Tool" + n + "Interact") };
                 spot.transform.position = SpotPosition(n, i);
@@ -55,7 +56,7 @@ public static class Room
                 spot.AddComponent<Spot>();
             }
             Console.WriteLine("tool " + n + " (" + toolTypes[n - 1] + ") at " + Place(panel.transform.position) + "; its spots at "
-                + string.Join(", ", Enumerable.Range(0, GameData.TotalTasks / 3).Select(i => Place(SpotPosition(n, i)))));
+                + string.Join(", ", Enumerable.Range(0, spotsPerTool).Select(i => Place(SpotPosition(n, i)))));
         }
         GameObject tutorial = new GameObject("Tutorial", typeof(RectTransform));
         tutorial.AddComponent<Image>();
