@@ -273,7 +273,7 @@ public class CleaningTool : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
         pom = 0f;
         while (pom < 1f)
         {
-            pom += 0.099999994f;
+            pom += 0.1f;
             this.transform.position = Vector3.Lerp(this.transform.position, StartPosition, pom);
             yield return new WaitForSeconds(0.02f);
         }
@@ -317,7 +317,7 @@ public class CleaningTool : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
             float pom = 0f;
             while (pom < 1f)
             {
-                pom += 0.099999994f;
+                pom += 0.1f;
                 this.transform.position = Vector3.Lerp(this.transform.position, StartPosition, pom);
                 yield return new WaitForSeconds(0.02f);
             }
