@@ -246,8 +246,8 @@ public class CleaningTool : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
         float pom = 0f;
         RoomScene.bTaskAnim = true;
         bCleaning = true;
-        // Lerp clamps t to 1 and the loop exits only once pom reaches 1, so the last step lands
-        // exactly on poz2.
+        // The step is just under 0.2, so pom passes 1 only on the sixth step; Lerp clamps t to 1,
+        // so that step lands exactly on poz2.
         while(pom < 1f)
         {
             pom += 0.19999999f;
