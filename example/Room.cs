@@ -78,7 +78,7 @@ public static class Room
     {
         CleaningTool tool = Tools[toolNo - 1];
         PointerEventData eventData = new PointerEventData();
-        Input.mousePosition = (Vector2)tool.transform.position;
+        Input.mousePosition = tool.transform.position;
         tool.OnBeginDrag(eventData);
         Input.mousePosition = new Vector3(x, y, 0);
         tool.OnDrag(eventData);
